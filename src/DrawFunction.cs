@@ -103,6 +103,7 @@ public class DrawFunction : MonoBehaviour
 
     public void Reset()
     {
+        if (texture == null) return;
         Color reset = new Color(0f,0f,0f,0f);
         for (int i = 0; i < texture.width; i++)
         {
