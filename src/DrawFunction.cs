@@ -97,19 +97,18 @@ public class DrawFunction : MonoBehaviour
             case 1:
                 // Erasing paints fully transparent black, the same value the texture starts and
                 // resets to.
-                paintingcolor = new Color(0f, 0f, 0f, 0f); break;
+                paintingcolor = Color.clear; break;
         }
     }
 
     public void Reset()
     {
         if (texture == null) return;
-        Color reset = new Color(0f,0f,0f,0f);
         for (int i = 0; i < texture.width; i++)
         {
             for (int j = 0; j < texture.height; j++)
             {
-                texture.SetPixel(i, j, reset);
+                texture.SetPixel(i, j, Color.clear);
             }
         }
         texture.Apply();

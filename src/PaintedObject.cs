@@ -17,12 +17,11 @@ public class PaintedObject : MonoBehaviour
         
         material.mainTexture = paintex;
         
-        Color enpty = new Color(0f,0f,0f,0f); // initial color is empty
         for (int i =0; i < paintex.width; i++)
         {
             for (int j = 0; j < paintex.height; j++)
             {
-                paintex.SetPixel(i,j, enpty);
+                paintex.SetPixel(i,j, Color.clear);
             }
         }
         // Apply is needed before the cleared pixels appear on the model.
@@ -38,12 +37,11 @@ public class PaintedObject : MonoBehaviour
 
     public void Reset()
     {
-        Color reset = new Color(0f,0f,0f,0f);
         for (int i = 0; i < paintex.width; i++)
         {
             for (int j = 0; j < paintex.height; j++)
             {
-                paintex.SetPixel(i, j, reset);
+                paintex.SetPixel(i, j, Color.clear);
             }
         }
         paintex.Apply();

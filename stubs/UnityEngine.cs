@@ -96,6 +96,7 @@ namespace UnityEngine
     public record struct Color(float r, float g, float b, float a)
     {
         public static Color red => new(1, 0, 0, 1);
+        public static Color clear => new(0, 0, 0, 0);
     }
 
     public struct LayerMask
