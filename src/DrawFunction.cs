@@ -117,13 +117,13 @@ public class DrawFunction : MonoBehaviour
     void CameraDistance()
     {
          // Scaled by frame time so one wheel notch zooms about the same amount at any frame rate.
-         float scrollSpeed1 = Input.GetAxis("Mouse ScrollWheel") * scrollSpeed * Time.deltaTime;
+         float zoomStep = Input.GetAxis("Mouse ScrollWheel") * scrollSpeed * Time.deltaTime;
 
          // Both sizes are changed so the zoom works whether the camera is orthographic or
          // perspective; lerping by 0.03 applies only 3% of the step each frame.
-         cam.orthographicSize = Mathf.Lerp(cam.orthographicSize, cam.orthographicSize - scrollSpeed1, 0.03f);
+         cam.orthographicSize = Mathf.Lerp(cam.orthographicSize, cam.orthographicSize - zoomStep, 0.03f);
              
-         cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, cam.fieldOfView - scrollSpeed1, 0.03f);
+         cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, cam.fieldOfView - zoomStep, 0.03f);
 
     }
 
