@@ -38,12 +38,12 @@ public class DrawFunction : MonoBehaviour
         else if (Input.GetMouseButtonUp(0)) { // If mouse button is up or touch screen press let go, stop painting
             IsPainting = false;
         }
-        Core();
+        Paint();
         SizeScale();
         CameraDistance();
     }
 
-    void Core()
+    void Paint()
     {
         Ray ray = cam.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
